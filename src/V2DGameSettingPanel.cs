@@ -258,9 +258,14 @@ public class V2DGameSettingPanel : MonoBehaviour
 		position = new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Max Wheels Rotation Speed:");
 		this.startY += num;
-		// The value only reaches the wheel rigidbodies when ApplayLimitations runs, which here
-		// happens only in Start.
+		// Copied to the wheel rigidbodies too, as ApplayLimitations does in Start.
 		this.vehicle.maxWheelsRotationSpeed = GUI.HorizontalSlider(new Rect(5f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.maxWheelsRotationSpeed, 0f, 100f);
+		Wheel2D[] wheels = this.vehicle.parts.wheels;
+		for (int i = 0; i < wheels.Length; i++)
+		{
+			Wheel2D wheel2D = wheels[i];
+			wheel2D.physics.maxAngularVelocity = this.vehicle.maxWheelsRotationSpeed;
+		}
 	}
 
 	public static void SetGUIColor(Color c)

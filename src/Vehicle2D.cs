@@ -197,8 +197,8 @@ public class Vehicle2D : MonoBehaviour
 			}
 		}
 		this.rigidbodys = list.ToArray();
-		// The limits are applied only here. Later changes to maxAngularVelocity or
-		// maxWheelsRotationSpeed do not reach the rigidbodies until this runs again.
+		// The limits are applied here. Later changes to maxAngularVelocity do not reach the
+		// rigidbody until this runs again; the settings panel copies maxWheelsRotationSpeed itself.
 		this.ApplayLimitations();
 	}
 

@@ -121,6 +121,9 @@ public class GameTests
 		// General tab: the Weight slider spans x 15 to 315 for a mass of 1 to 100.
 		Program.Frame(scene, new Vector2(165f, 100f));
 		Assert.Equal(50.5f, vehicle.mass, 3);
+		// The Max Wheels Rotation Speed slider spans x 5 to 305 for 0 to 100 and reaches the wheel bodies.
+		Program.Frame(scene, new Vector2(155f, 410f));
+		Assert.All(vehicle.parts.wheels, (Wheel2D wheel) => Assert.Equal(50f, wheel.physics.maxAngularVelocity, 3));
 		// Wheels tab: the Size slider spans x 5 to 305 for a size of 0.1 to 2.
 		Program.Frame(scene, new Vector2(150f, 30f));
 		Program.Frame(scene, new Vector2(155f, 100f));
