@@ -70,20 +70,20 @@ public class V2DGameSettingPanel : MonoBehaviour
 		this.startY = 70f;
 		float num = 25f;
 		// The box is 300 - 0 + 30 = 330 wide.
-		Rect position = new Rect(0f, this.startY, (float)((double)this.position.width - this.RIGHT_MARGIN + 30.0), 400f);
+		Rect position = new Rect(0f, this.startY, this.position.width - this.RIGHT_MARGIN + 30f, 400f);
 		GUI.Box(position, string.Empty);
 		// Splits the 300 width into a label column and a value column, each 150 wide.
-		float width = ((float)this.position.width - this.RIGHT_MARGIN) / 2f;
-		string text = Math.Round((double)this.vehicle.speed, 2).ToString();
+		float width = (this.position.width - this.RIGHT_MARGIN) / 2f;
+		string text = Math.Round(this.vehicle.speed, 2).ToString();
 		this.startY += num;
 		GUI.Label(new Rect(15f, this.startY, width, 30f), "Speed:");
 		GUI.Label(new Rect(width + 15f, this.startY, width, 30f), text);
 		this.startY += num;
-		string text2 = Math.Round((double)this.vehicle.currentTorgue, 2).ToString();
+		string text2 = Math.Round(this.vehicle.currentTorgue, 2).ToString();
 		GUI.Label(new Rect(15f, this.startY, width, 30f), "Torgue:");
 		GUI.Label(new Rect(width + 5f, this.startY, width, 30f), text2);
 		this.startY += num + 5f;
-		position = new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
+		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Wheels:");
 		Wheel2D[] wheels = this.vehicle.parts.wheels;
 		for (int i = 0; i < wheels.Length; i++)
@@ -100,7 +100,7 @@ public class V2DGameSettingPanel : MonoBehaviour
 			GUI.Label(new Rect(15f, this.startY, width, 30f), wheel2D.name);
 			this.startY += num;
 			// The absolute value is shown, so the direction of spin is not displayed.
-			string text3 = Math.Abs(Math.Round((double)wheel2D.angularSpeed, 2)).ToString();
+			string text3 = Math.Abs(Math.Round(wheel2D.angularSpeed, 2)).ToString();
 			GUI.Label(new Rect(15f, this.startY, width, 30f), "Angular Speed:");
 			GUI.Label(new Rect(width + 5f, this.startY, width, 30f), text3);
 			this.startY += num;
@@ -130,15 +130,15 @@ public class V2DGameSettingPanel : MonoBehaviour
 	{
 		this.startY = 70f;
 		float num = 25f;
-		Rect position = new Rect(0f, this.startY, (float)((double)this.position.width - this.RIGHT_MARGIN + 30.0), 400f);
+		Rect position = new Rect(0f, this.startY, this.position.width - this.RIGHT_MARGIN + 30f, 400f);
 		GUI.Box(position, string.Empty);
-		position = new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
+		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Size:");
 		this.startY += num;
 		// The slider edits the first wheel and then copies the value to every wheel. Wheels with
 		// differing values are all set to the first wheel's value the first time this tab draws.
 		// Range 0.1 to 2.
-		this.wheel.size = GUI.HorizontalSlider(new Rect(5f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.size, 0.1f, 2f);
+		this.wheel.size = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.size, 0.1f, 2f);
 		Wheel2D[] wheels = this.vehicle.parts.wheels;
 		for (int i = 0; i < wheels.Length; i++)
 		{
@@ -146,10 +146,10 @@ public class V2DGameSettingPanel : MonoBehaviour
 			wheel2D.size = this.wheel.size;
 		}
 		this.startY += num;
-		position = new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
+		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Weight:");
 		this.startY += num;
-		this.wheel.mass = GUI.HorizontalSlider(new Rect(5f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.mass, 1f, 100f);
+		this.wheel.mass = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.mass, 1f, 100f);
 		Wheel2D[] wheels2 = this.vehicle.parts.wheels;
 		for (int j = 0; j < wheels2.Length; j++)
 		{
@@ -157,10 +157,10 @@ public class V2DGameSettingPanel : MonoBehaviour
 			wheel2D2.mass = this.wheel.mass;
 		}
 		this.startY += num;
-		position = new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
+		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Wheel Tenacity:");
 		this.startY += num;
-		this.wheel.tenacity = GUI.HorizontalSlider(new Rect(5f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.tenacity, 0f, 100f);
+		this.wheel.tenacity = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.tenacity, 0f, 100f);
 		Wheel2D[] wheels3 = this.vehicle.parts.wheels;
 		for (int k = 0; k < wheels3.Length; k++)
 		{
@@ -168,11 +168,11 @@ public class V2DGameSettingPanel : MonoBehaviour
 			wheel2D3.tenacity = this.wheel.tenacity;
 		}
 		this.startY += num;
-		position = new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
+		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Joint Max Force:");
 		this.startY += num;
 		// Allows negative values, from -100 to 100. The damper slider below uses the same range.
-		this.wheel.suspension.maximumForce = GUI.HorizontalSlider(new Rect(5f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.suspension.maximumForce, -100f, 100f);
+		this.wheel.suspension.maximumForce = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.suspension.maximumForce, -100f, 100f);
 		Wheel2D[] wheels4 = this.vehicle.parts.wheels;
 		for (int l = 0; l < wheels4.Length; l++)
 		{
@@ -180,12 +180,12 @@ public class V2DGameSettingPanel : MonoBehaviour
 			wheel2D4.suspension.maximumForce = this.wheel.suspension.maximumForce;
 		}
 		this.startY += num;
-		position = new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
+		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Suspension Limit:");
 		this.startY += num;
 		// Read into a local and written to every wheel, the first one included.
 		float num2 = this.wheel.suspension.Limit;
-		num2 = GUI.HorizontalSlider(new Rect(5f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 16f), num2, 0f, 2f);
+		num2 = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), num2, 0f, 2f);
 		Wheel2D[] wheels5 = this.vehicle.parts.wheels;
 		for (int m = 0; m < wheels5.Length; m++)
 		{
@@ -193,10 +193,10 @@ public class V2DGameSettingPanel : MonoBehaviour
 			wheel2D5.suspension.Limit = num2;
 		}
 		this.startY += num;
-		position = new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
+		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Suspension Spring:");
 		this.startY += num;
-		this.wheel.suspension.Spring = GUI.HorizontalSlider(new Rect(5f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.suspension.Spring, 0f, 100f);
+		this.wheel.suspension.Spring = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.suspension.Spring, 0f, 100f);
 		Wheel2D[] wheels6 = this.vehicle.parts.wheels;
 		for (int n = 0; n < wheels6.Length; n++)
 		{
@@ -204,10 +204,10 @@ public class V2DGameSettingPanel : MonoBehaviour
 			wheel2D6.suspension.Spring = this.wheel.suspension.Spring;
 		}
 		this.startY += num;
-		position = new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
+		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Suspension Damper:");
 		this.startY += num;
-		this.wheel.suspension.Damper = GUI.HorizontalSlider(new Rect(5f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.suspension.Damper, -100f, 100f);
+		this.wheel.suspension.Damper = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.suspension.Damper, -100f, 100f);
 		Wheel2D[] wheels7 = this.vehicle.parts.wheels;
 		for (int num3 = 0; num3 < wheels7.Length; num3++)
 		{
@@ -220,46 +220,46 @@ public class V2DGameSettingPanel : MonoBehaviour
 	{
 		this.startY = 70f;
 		float num = 25f;
-		Rect position = new Rect(0f, this.startY, (float)((double)this.position.width - this.RIGHT_MARGIN + 30.0), 400f);
+		Rect position = new Rect(0f, this.startY, this.position.width - this.RIGHT_MARGIN + 30f, 400f);
 		GUI.Box(position, string.Empty);
-		position = new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
+		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Weight:");
 		this.startY += num;
 		// These sliders write straight to the Rigidbody through Vehicle2D. Mass is 1 to 100, and
 		// drag and angular drag are 0 to 2.
-		this.vehicle.mass = GUI.HorizontalSlider(new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.mass, 1f, 100f);
+		this.vehicle.mass = GUI.HorizontalSlider(new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.mass, 1f, 100f);
 		this.startY += num;
-		position = new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
+		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Drag:");
 		this.startY += num;
-		this.vehicle.drag = GUI.HorizontalSlider(new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.drag, 0f, 2f);
+		this.vehicle.drag = GUI.HorizontalSlider(new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.drag, 0f, 2f);
 		this.startY += num;
-		position = new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
+		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Angular Drag:");
 		this.startY += num;
-		this.vehicle.angularDrag = GUI.HorizontalSlider(new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.angularDrag, 0f, 2f);
+		this.vehicle.angularDrag = GUI.HorizontalSlider(new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.angularDrag, 0f, 2f);
 		this.startY += num;
-		position = new Rect(5f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
+		position = new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Tilt Power:");
 		this.startY += num;
-		this.vehicle.tiltPower = GUI.HorizontalSlider(new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.tiltPower, 0f, 100f);
+		this.vehicle.tiltPower = GUI.HorizontalSlider(new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.tiltPower, 0f, 100f);
 		this.startY += num;
-		position = new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
+		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Torque:");
 		this.startY += num + 5f;
-		this.vehicle.torque = GUI.HorizontalSlider(new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.torque, 0f, 100f);
+		this.vehicle.torque = GUI.HorizontalSlider(new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.torque, 0f, 100f);
 		this.startY += num;
-		position = new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
+		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Max Speed:");
 		this.startY += num + 5f;
 		// The lower bound of 0.5 keeps CalmSpeed from clamping the vehicle to a standstill.
-		this.vehicle.maxSpeed = GUI.HorizontalSlider(new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.maxSpeed, 0.5f, 100f);
+		this.vehicle.maxSpeed = GUI.HorizontalSlider(new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.maxSpeed, 0.5f, 100f);
 		this.startY += num;
-		position = new Rect(15f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 30f);
+		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Max Wheels Rotation Speed:");
 		this.startY += num;
 		// Copied to the wheel rigidbodies too, as ApplayLimitations does in Start.
-		this.vehicle.maxWheelsRotationSpeed = GUI.HorizontalSlider(new Rect(5f, this.startY, (float)this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.maxWheelsRotationSpeed, 0f, 100f);
+		this.vehicle.maxWheelsRotationSpeed = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.maxWheelsRotationSpeed, 0f, 100f);
 		Wheel2D[] wheels = this.vehicle.parts.wheels;
 		for (int i = 0; i < wheels.Length; i++)
 		{
