@@ -68,21 +68,21 @@ public class V2DGameSettingPanel : MonoBehaviour
 	private void Info()
 	{
 		this.startY = 70f;
-		float num = 25f;
+		float lineHeight = 25f;
 		// The box is 300 - 0 + 30 = 330 wide.
 		Rect position = new Rect(0f, this.startY, this.position.width - this.RIGHT_MARGIN + 30f, 400f);
 		GUI.Box(position, string.Empty);
 		// Splits the 300 width into a label column and a value column, each 150 wide.
 		float width = (this.position.width - this.RIGHT_MARGIN) / 2f;
-		string text = Math.Round(this.vehicle.speed, 2).ToString();
-		this.startY += num;
+		string speedText = Math.Round(this.vehicle.speed, 2).ToString();
+		this.startY += lineHeight;
 		GUI.Label(new Rect(15f, this.startY, width, 30f), "Speed:");
-		GUI.Label(new Rect(width + 15f, this.startY, width, 30f), text);
-		this.startY += num;
-		string text2 = Math.Round(this.vehicle.currentTorgue, 2).ToString();
+		GUI.Label(new Rect(width + 15f, this.startY, width, 30f), speedText);
+		this.startY += lineHeight;
+		string torqueText = Math.Round(this.vehicle.currentTorgue, 2).ToString();
 		GUI.Label(new Rect(15f, this.startY, width, 30f), "Torgue:");
-		GUI.Label(new Rect(width + 5f, this.startY, width, 30f), text2);
-		this.startY += num + 5f;
+		GUI.Label(new Rect(width + 5f, this.startY, width, 30f), torqueText);
+		this.startY += lineHeight + 5f;
 		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Wheels:");
 		Wheel2D[] wheels = this.vehicle.parts.wheels;
@@ -96,14 +96,14 @@ public class V2DGameSettingPanel : MonoBehaviour
 				this.vehicle.parts.Refresh();
 				return;
 			}
-			this.startY += num;
+			this.startY += lineHeight;
 			GUI.Label(new Rect(15f, this.startY, width, 30f), wheel2D.name);
-			this.startY += num;
+			this.startY += lineHeight;
 			// The absolute value is shown, so the direction of spin is not displayed.
-			string text3 = Math.Abs(Math.Round(wheel2D.angularSpeed, 2)).ToString();
+			string angularSpeedText = Math.Abs(Math.Round(wheel2D.angularSpeed, 2)).ToString();
 			GUI.Label(new Rect(15f, this.startY, width, 30f), "Angular Speed:");
-			GUI.Label(new Rect(width + 5f, this.startY, width, 30f), text3);
-			this.startY += num;
+			GUI.Label(new Rect(width + 5f, this.startY, width, 30f), angularSpeedText);
+			this.startY += lineHeight;
 			GUI.Label(new Rect(15f, this.startY, width, 30f), "Suspension Comp:");
 			// Red at 90% of the stroke or more, yellow at 50% or more, green below that. For a
 			// stroke of 0.2, yellow starts at 0.1 and red at 0.18.
@@ -129,12 +129,12 @@ public class V2DGameSettingPanel : MonoBehaviour
 	private void WheelsSettings()
 	{
 		this.startY = 70f;
-		float num = 25f;
+		float lineHeight = 25f;
 		Rect position = new Rect(0f, this.startY, this.position.width - this.RIGHT_MARGIN + 30f, 400f);
 		GUI.Box(position, string.Empty);
 		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Size:");
-		this.startY += num;
+		this.startY += lineHeight;
 		// The slider edits the first wheel and then copies the value to every wheel. Wheels with
 		// differing values are all set to the first wheel's value the first time this tab draws.
 		// Range 0.1 to 2.
@@ -145,119 +145,113 @@ public class V2DGameSettingPanel : MonoBehaviour
 			Wheel2D wheel2D = wheels[i];
 			wheel2D.size = this.wheel.size;
 		}
-		this.startY += num;
+		this.startY += lineHeight;
 		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Weight:");
-		this.startY += num;
+		this.startY += lineHeight;
 		this.wheel.mass = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.mass, 1f, 100f);
-		Wheel2D[] wheels2 = this.vehicle.parts.wheels;
-		for (int j = 0; j < wheels2.Length; j++)
+		for (int i = 0; i < wheels.Length; i++)
 		{
-			Wheel2D wheel2D2 = wheels2[j];
-			wheel2D2.mass = this.wheel.mass;
+			Wheel2D wheel2D = wheels[i];
+			wheel2D.mass = this.wheel.mass;
 		}
-		this.startY += num;
+		this.startY += lineHeight;
 		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Wheel Tenacity:");
-		this.startY += num;
+		this.startY += lineHeight;
 		this.wheel.tenacity = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.tenacity, 0f, 100f);
-		Wheel2D[] wheels3 = this.vehicle.parts.wheels;
-		for (int k = 0; k < wheels3.Length; k++)
+		for (int i = 0; i < wheels.Length; i++)
 		{
-			Wheel2D wheel2D3 = wheels3[k];
-			wheel2D3.tenacity = this.wheel.tenacity;
+			Wheel2D wheel2D = wheels[i];
+			wheel2D.tenacity = this.wheel.tenacity;
 		}
-		this.startY += num;
+		this.startY += lineHeight;
 		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Joint Max Force:");
-		this.startY += num;
+		this.startY += lineHeight;
 		// Allows negative values, from -100 to 100. The damper slider below uses the same range.
 		this.wheel.suspension.maximumForce = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.suspension.maximumForce, -100f, 100f);
-		Wheel2D[] wheels4 = this.vehicle.parts.wheels;
-		for (int l = 0; l < wheels4.Length; l++)
+		for (int i = 0; i < wheels.Length; i++)
 		{
-			Wheel2D wheel2D4 = wheels4[l];
-			wheel2D4.suspension.maximumForce = this.wheel.suspension.maximumForce;
+			Wheel2D wheel2D = wheels[i];
+			wheel2D.suspension.maximumForce = this.wheel.suspension.maximumForce;
 		}
-		this.startY += num;
+		this.startY += lineHeight;
 		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Suspension Limit:");
-		this.startY += num;
+		this.startY += lineHeight;
 		// Read into a local and written to every wheel, the first one included.
-		float num2 = this.wheel.suspension.Limit;
-		num2 = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), num2, 0f, 2f);
-		Wheel2D[] wheels5 = this.vehicle.parts.wheels;
-		for (int m = 0; m < wheels5.Length; m++)
+		float limit = this.wheel.suspension.Limit;
+		limit = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), limit, 0f, 2f);
+		for (int i = 0; i < wheels.Length; i++)
 		{
-			Wheel2D wheel2D5 = wheels5[m];
-			wheel2D5.suspension.Limit = num2;
+			Wheel2D wheel2D = wheels[i];
+			wheel2D.suspension.Limit = limit;
 		}
-		this.startY += num;
+		this.startY += lineHeight;
 		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Suspension Spring:");
-		this.startY += num;
+		this.startY += lineHeight;
 		this.wheel.suspension.Spring = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.suspension.Spring, 0f, 100f);
-		Wheel2D[] wheels6 = this.vehicle.parts.wheels;
-		for (int n = 0; n < wheels6.Length; n++)
+		for (int i = 0; i < wheels.Length; i++)
 		{
-			Wheel2D wheel2D6 = wheels6[n];
-			wheel2D6.suspension.Spring = this.wheel.suspension.Spring;
+			Wheel2D wheel2D = wheels[i];
+			wheel2D.suspension.Spring = this.wheel.suspension.Spring;
 		}
-		this.startY += num;
+		this.startY += lineHeight;
 		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Suspension Damper:");
-		this.startY += num;
+		this.startY += lineHeight;
 		this.wheel.suspension.Damper = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.wheel.suspension.Damper, -100f, 100f);
-		Wheel2D[] wheels7 = this.vehicle.parts.wheels;
-		for (int num3 = 0; num3 < wheels7.Length; num3++)
+		for (int i = 0; i < wheels.Length; i++)
 		{
-			Wheel2D wheel2D7 = wheels7[num3];
-			wheel2D7.suspension.Damper = this.wheel.suspension.Damper;
+			Wheel2D wheel2D = wheels[i];
+			wheel2D.suspension.Damper = this.wheel.suspension.Damper;
 		}
 	}
 
 	private void GeneralSettings()
 	{
 		this.startY = 70f;
-		float num = 25f;
+		float lineHeight = 25f;
 		Rect position = new Rect(0f, this.startY, this.position.width - this.RIGHT_MARGIN + 30f, 400f);
 		GUI.Box(position, string.Empty);
 		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Weight:");
-		this.startY += num;
+		this.startY += lineHeight;
 		// These sliders write straight to the Rigidbody through Vehicle2D. Mass is 1 to 100, and
 		// drag and angular drag are 0 to 2.
 		this.vehicle.mass = GUI.HorizontalSlider(new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.mass, 1f, 100f);
-		this.startY += num;
+		this.startY += lineHeight;
 		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Drag:");
-		this.startY += num;
+		this.startY += lineHeight;
 		this.vehicle.drag = GUI.HorizontalSlider(new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.drag, 0f, 2f);
-		this.startY += num;
+		this.startY += lineHeight;
 		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Angular Drag:");
-		this.startY += num;
+		this.startY += lineHeight;
 		this.vehicle.angularDrag = GUI.HorizontalSlider(new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.angularDrag, 0f, 2f);
-		this.startY += num;
+		this.startY += lineHeight;
 		position = new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Tilt Power:");
-		this.startY += num;
+		this.startY += lineHeight;
 		this.vehicle.tiltPower = GUI.HorizontalSlider(new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.tiltPower, 0f, 100f);
-		this.startY += num;
+		this.startY += lineHeight;
 		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Torque:");
-		this.startY += num + 5f;
+		this.startY += lineHeight + 5f;
 		this.vehicle.torque = GUI.HorizontalSlider(new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.torque, 0f, 100f);
-		this.startY += num;
+		this.startY += lineHeight;
 		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Max Speed:");
-		this.startY += num + 5f;
+		this.startY += lineHeight + 5f;
 		// The lower bound of 0.5 keeps CalmSpeed from clamping the vehicle to a standstill.
 		this.vehicle.maxSpeed = GUI.HorizontalSlider(new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.maxSpeed, 0.5f, 100f);
-		this.startY += num;
+		this.startY += lineHeight;
 		position = new Rect(15f, this.startY, this.position.width - this.RIGHT_MARGIN, 30f);
 		GUI.Label(position, "Max Wheels Rotation Speed:");
-		this.startY += num;
+		this.startY += lineHeight;
 		// Copied to the wheel rigidbodies too, as ApplayLimitations does in Start.
 		this.vehicle.maxWheelsRotationSpeed = GUI.HorizontalSlider(new Rect(5f, this.startY, this.position.width - this.RIGHT_MARGIN, 16f), this.vehicle.maxWheelsRotationSpeed, 0f, 100f);
 		Wheel2D[] wheels = this.vehicle.parts.wheels;
