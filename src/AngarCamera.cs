@@ -36,12 +36,12 @@ public class AngarCamera : MonoBehaviour
 	{
 		// Orbits the target with pitch y and yaw x. Running in LateUpdate lets the camera follow
 		// after the target has moved this frame.
-		Quaternion quaternion = Quaternion.Euler(this.y, this.x, 0f);
+		Quaternion rotation = Quaternion.Euler(this.y, this.x, 0f);
 		// The distance is forced to 4 every frame, which overrides Start and the min/max fields.
 		this.distance = 4f;
-		Vector3 vector = new Vector3(0f, 0f, -this.distance);
-		Vector3 position = quaternion * vector + this.target.position;
-		base.transform.rotation = quaternion;
+		Vector3 offset = new Vector3(0f, 0f, -this.distance);
+		Vector3 position = rotation * offset + this.target.position;
+		base.transform.rotation = rotation;
 		base.transform.position = position;
 	}
 

@@ -151,11 +151,10 @@ public class Vehicle2D : MonoBehaviour
 		}
 		set
 		{
-			Renderer[] componentsInChildren = this.serviceTransfrom.GetComponentsInChildren<Renderer>();
-			Renderer[] array = componentsInChildren;
-			for (int i = 0; i < array.Length; i++)
+			Renderer[] renderers = this.serviceTransfrom.GetComponentsInChildren<Renderer>();
+			for (int i = 0; i < renderers.Length; i++)
 			{
-				Renderer renderer = array[i];
+				Renderer renderer = renderers[i];
 				renderer.enabled = value;
 			}
 		}
@@ -187,10 +186,9 @@ public class Vehicle2D : MonoBehaviour
 		// Kinematic bodies are dropped, so CalmSpeed only clamps bodies that the physics engine
 		// moves.
 		this.rigidbodys = base.transform.GetComponentsInChildren<Rigidbody>();
-		Rigidbody[] array = this.rigidbodys;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.rigidbodys.Length; i++)
 		{
-			Rigidbody rigidbody = array[i];
+			Rigidbody rigidbody = this.rigidbodys[i];
 			if (!rigidbody.isKinematic)
 			{
 				list.Add(rigidbody);
@@ -237,10 +235,9 @@ public class Vehicle2D : MonoBehaviour
 
 	public void CalmSpeed()
 	{
-		Rigidbody[] array = this.rigidbodys;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < this.rigidbodys.Length; i++)
 		{
-			Rigidbody rigidbody = array[i];
+			Rigidbody rigidbody = this.rigidbodys[i];
 			// The whole 3D velocity is capped and its direction kept. For example, (12, 9, 0) has
 			// magnitude 15 and with maxSpeed 13 becomes (10.4, 7.8, 0).
 			rigidbody.velocity = Vector3.ClampMagnitude(rigidbody.velocity, this.maxSpeed);
